@@ -1,5 +1,6 @@
 using GTA;
 using System.Windows.Forms;
+using Control = GTA.Control;
 
 namespace WeaponAttachments
 {

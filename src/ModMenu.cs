@@ -189,6 +189,7 @@ namespace WeaponAttachments
         {
             //Wear-on Attachments
             pool = new LemonUI.ObjectPool();
+            bwaiter = new Timer();
             // Menu (Wear-on Attachments)
             menu = new LemonUI.Menus.NativeMenu("Weapon Component ", "Attachments Variations");
             submenupart6 = new LemonUI.Menus.NativeMenu("Hud", "Menu Setting");
