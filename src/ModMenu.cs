@@ -264,8 +264,52 @@ namespace WeaponAttachments
             rotorder = new NativeDynamicItem<int>("XYZ", 0);
             //------------------
             START_Wearon_Attachments();
-            // Only the main menu is pooled here. Attachments is pooled inside
-            // START_Wearon_Attachments.
+            // Editors run by OnTick: Menu Setting, Attaching Prop, GamplayCamera setting.
+            menu.Add(submenupart6);
+            submenupart6.Add(keysens);
+            submenupart6.Add(rotkeysens);
+            pool.Add(submenupart6);
+            menu.Add(submenupart5);
+            submenupart5.Add(posx);
+            submenupart5.Add(posy);
+            submenupart5.Add(posz);
+            submenupart5.Add(rotx);
+            submenupart5.Add(roty);
+            submenupart5.Add(rotz);
+            submenupart5.Add(rotorder);
+            submenupart5.Add(lposx);
+            submenupart5.Add(lposy);
+            submenupart5.Add(lposz);
+            submenupart5.Add(lrotx);
+            submenupart5.Add(lroty);
+            submenupart5.Add(lrotz);
+            pool.Add(submenupart5);
+            menu.Add(submenupart10);
+            submenupart10.Add(creatgcam);
+            creatgcam.Activated += (sender, item) =>
+            {
+                // A scripted camera where the gameplay camera is; CameraMenu moves it from now on.
+                cam = World.CreateCamera(GameplayCamera.Position, GameplayCamera.Rotation, GameplayCamera.FieldOfView);
+                World.RenderingCamera = cam;
+                GamplayCamOffset = true;
+            };
+            submenupart10.Add(deletegcam);
+            deletegcam.Activated += (sender, item) =>
+            {
+                GamplayCamOffset = false;
+                World.RenderingCamera = null;
+                cam?.Delete();
+                cam = null;
+            };
+            submenupart10.Add(gmposx);
+            submenupart10.Add(gmposy);
+            submenupart10.Add(gmposz);
+            submenupart10.Add(gmrotx);
+            submenupart10.Add(gmroty);
+            submenupart10.Add(gmrotz);
+            pool.Add(submenupart10);
+            // The main menu is pooled here. Attachments is pooled inside
+            // START_Wearon_Attachments, the editors above as they are built.
             pool.Add(menu);
             menu.Banner = new ScaledTexture(PointF.Empty, new SizeF(512f, 128f), "foreclosures_signage", "emblem_bg_0_4");
             Attachments.Banner = new ScaledTexture(PointF.Empty, new SizeF(512f, 128f), "foreclosures_signage", "emblem_bg_1_0");
@@ -431,10 +475,6 @@ namespace WeaponAttachments
                             // test fires.
                             if ((Environment.TickCount - lerpTime) / 10000f * 10f * Game.TimeScale >= 3f)
                             {
-                                // At the end, the lerped world point is passed into
-                                // GetOffsetPosition as if it were an offset relative to the
-                                // player.
-                                cam.Position = Game.Player.Character.GetOffsetPosition(lerp);
                                 lerpTime = Environment.TickCount;
                                 intcam = 4;
                             }
@@ -444,7 +484,6 @@ namespace WeaponAttachments
                             cam.Position = lerp2;
                             if ((Environment.TickCount - lerpTime) / 10000f * 10f * Game.TimeScale >= 3f)
                             {
-                                cam.Position = Game.Player.Character.GetOffsetPosition(lerp2);
                                 lerpTime = Environment.TickCount;
                                 intcam = 0;
                             }
@@ -652,9 +691,8 @@ namespace WeaponAttachments
             if (submenupart.Visible || submenupart2.Visible || submenupart3.Visible) SmoothTransitionTimer(rotkeysensitivity);
             if (submenupart5.Visible)
             {
-                // Rotation items use keysensitivity and the other items use rotkeysensitivity.
-                // Each entry under Hud adjusts the pace of the opposite group of items.
-                int sp = submenupart5.SelectedItem == rotx || submenupart5.SelectedItem == roty || submenupart5.SelectedItem == rotz ? keysensitivity : rotkeysensitivity;
+                // Rotation items use rotkeysensitivity and the other items use keysensitivity.
+                int sp = submenupart5.SelectedItem == rotx || submenupart5.SelectedItem == roty || submenupart5.SelectedItem == rotz ? rotkeysensitivity : keysensitivity;
                 SmoothTransitionTimer(sp);
             }
 

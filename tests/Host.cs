@@ -1,5 +1,6 @@
 using System;
 using System.Diagnostics;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using Xunit;
@@ -40,6 +41,13 @@ namespace WeaponAttachments.Tests
 
         /// <summary>Opens the main menu with the cheat, then its item at the given place.</summary>
         public static string Open(int item) => "cheat wpa\nframes 2\n" + (item > 0 ? Tap("FrontendDown", item) + "\n" : "") + Tap("FrontendAccept");
+
+        /// <summary>The last value the menu showed for the selected item of that title.</summary>
+        public static float LastValue(string output, string title)
+        {
+            string line = output.Split('\n').Last(text => text.StartsWith("> " + title + "  <", StringComparison.Ordinal));
+            return float.Parse(line.Substring(title.Length + 5).TrimEnd('>'), CultureInfo.InvariantCulture);
+        }
 
         /// <summary>Asserts that the output holds each text, in this order.</summary>
         public static void Expect(string output, params string[] texts)
