@@ -82,7 +82,7 @@ namespace GTA
         public static Player Player { get; } = new Player();
         /// <summary>Milliseconds since the game started, as of this frame.</summary>
         public static int GameTime { get; private set; }
-        public static float TimeScale { get; set; } = 1f;
+        public static float TimeScale { get; } = 1f;
 
         public static bool IsControlPressed(Control control) => pressed.Contains(control);
         public static bool IsControlJustPressed(Control control) => pressed.Contains(control) && !pressedBefore.Contains(control);
@@ -108,7 +108,7 @@ namespace GTA
     {
         public Vector3 Position { get; internal set; }
         /// <summary>Degrees, counterclockwise; 0 faces +Y.</summary>
-        public float Heading { get; internal set; }
+        public float Heading { get; }
         public bool IsRunning { get; internal set; }
         public bool IsSprinting { get; internal set; }
         public WeaponCollection Weapons { get; } = new WeaponCollection();
@@ -241,7 +241,6 @@ namespace GTA
     {
         public Vector3 Position { get; set; }
         public Vector3 Rotation { get; set; }
-        public float FieldOfView { get; set; }
 
         public void Delete()
         {
@@ -254,7 +253,7 @@ namespace GTA
         /// <summary>The scripted camera the screen shows, or null for the gameplay camera.</summary>
         public static Camera RenderingCamera { get; set; }
 
-        public static Camera CreateCamera(Vector3 position, Vector3 rotation, float fieldOfView) => new Camera { Position = position, Rotation = rotation, FieldOfView = fieldOfView };
+        public static Camera CreateCamera(Vector3 position, Vector3 rotation, float fieldOfView) => new Camera { Position = position, Rotation = rotation };
     }
 
     /// <summary>Stays behind the player, looking the way the player faces.</summary>
