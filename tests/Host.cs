@@ -30,6 +30,7 @@ namespace WeaponAttachments.Tests
                 runner.StandardInput.Close();
                 string output = runner.StandardOutput.ReadToEnd();
                 runner.WaitForExit();
+                Directory.Delete(game, true);
                 Assert.DoesNotContain("aborted", output);
                 return output;
             }

@@ -17,7 +17,11 @@ namespace WeaponAttachments.Tests
             string before = Environment.CurrentDirectory;
             Environment.CurrentDirectory = game;
             try { new Configuration(); }
-            finally { Environment.CurrentDirectory = before; }
+            finally
+            {
+                Environment.CurrentDirectory = before;
+                Directory.Delete(game, true);
+            }
 
             Assert.True(Configuration.ControllerEnable);
             Assert.Equal(Keys.A, Configuration.Key_PeekingLeft);
