@@ -465,14 +465,14 @@ namespace WeaponAttachments
                             break;
                         case 2: //Animation - Анимация
                             // The lerp factor is elapsed milliseconds / 10000 * 10, which is
-                            // elapsed seconds. For example, 500 ms gives 0.5, halfway from stop to
-                            // run.
-                            Vector3 lerp = Vector3.Lerp(stop, run, (Environment.TickCount - lerpTime) / 10000f * 10f);
+                            // elapsed seconds, clamped to 1. For example, 500 ms gives 0.5, halfway
+                            // from stop to run.
+                            Vector3 lerp = Vector3.Lerp(stop, run, Utilits.Clamp01((Environment.TickCount - lerpTime) / 10000f * 10f));
                             cam.Position = lerp;
                             // The end test scales elapsed seconds by Game.TimeScale and waits for
                             // 3. At TimeScale 1 that is 3000 ms, and at 0.5 it is 6000 ms. The
-                            // lerp factor itself is not scaled, so it passes 1 well before the end
-                            // test fires.
+                            // lerp factor itself is not scaled, so the camera reaches run well
+                            // before the end test fires and stays there.
                             if ((Environment.TickCount - lerpTime) / 10000f * 10f * Game.TimeScale >= 3f)
                             {
                                 lerpTime = Environment.TickCount;
@@ -480,7 +480,7 @@ namespace WeaponAttachments
                             }
                             break;
                         case 3: //Animation 1 - Анимация 1
-                            Vector3 lerp2 = Vector3.Lerp(run, stop, (Environment.TickCount - lerpTime) / 10000f * 10f);
+                            Vector3 lerp2 = Vector3.Lerp(run, stop, Utilits.Clamp01((Environment.TickCount - lerpTime) / 10000f * 10f));
                             cam.Position = lerp2;
                             if ((Environment.TickCount - lerpTime) / 10000f * 10f * Game.TimeScale >= 3f)
                             {

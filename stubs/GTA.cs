@@ -286,10 +286,9 @@ namespace GTA.Math
 
         public float DistanceTo2D(Vector3 position) => (float)System.Math.Sqrt((position.X - X) * (position.X - X) + (position.Y - Y) * (position.Y - Y));
 
-        /// <summary>The amount is clamped to 0..1.</summary>
+        /// <summary>Linear interpolation; the amount is not clamped, so past 1 it goes on beyond end.</summary>
         public static Vector3 Lerp(Vector3 start, Vector3 end, float amount)
         {
-            amount = System.Math.Max(0f, System.Math.Min(1f, amount));
             return new Vector3(start.X + (end.X - start.X) * amount, start.Y + (end.Y - start.Y) * amount, start.Z + (end.Z - start.Z) * amount);
         }
 

@@ -52,11 +52,13 @@ namespace WeaponAttachments.Tests
                 "hold SelectCharacterFranklin", "frames 10", "release SelectCharacterFranklin",
                 Host.Tap("FrontendDown", 4), "hold CharacterSwitch", "frames 10", "release CharacterSwitch", "frames 2",
                 Host.Tap("FrontendDown"), Host.Tap("FrontendAccept"), "print",
-                "move sprint", "frames 250", "move stand", "frames 250",
+                // 1.5 s into the 3 s run animation the camera has reached the run point and stays there.
+                "move sprint", "frames 90", "print", "frames 160", "move stand", "frames 250",
                 Host.Tap("FrontendDown"), Host.Tap("FrontendAccept"), "print");
             Host.Expect(output, "> pos Y  <-0.01>", "> pos Y  <-0.02>", "> rot Z  <1>", "> rot Z  <2>",
                 "camera: scripted at X:0.00 Y:-0.10 Z:0.00, rotation X:0.00 Y:0.00 Z:10.00",
-                "[subtitle] Position  =  0", "[subtitle] Position  =  2", "[subtitle] Position  =  4",
+                "[subtitle] Position  =  0", "[subtitle] Position  =  2",
+                "camera: scripted at X:0.00 Y:-2.98 Z:1.00", "[subtitle] Position  =  4",
                 "[subtitle] Position  =  3", "[subtitle] Position  =  0",
                 "> Delete GamplayCam", "camera: gameplay at X:0.00 Y:");
         }
