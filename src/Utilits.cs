@@ -19,6 +19,8 @@ namespace WeaponAttachments
             CINEMATIC,
             FIRST_PERSON,
         }
+        /// <summary>The smallest positive normal float (float.MinValue is the most negative one).</summary>
+        private const float MinNormal = 1.17549435E-38f;
         public static bool nearlyEqual(float a, float b, float epsilon)
         {
             var absA = Math.Abs(a);
@@ -27,11 +29,11 @@ namespace WeaponAttachments
 
             // Exact match first also covers both zero and equal infinities.
             if (a == b) return true;
-            if (a == 0 || b == 0 || diff < float.MinValue)
+            if (a == 0 || b == 0 || diff < MinNormal)
             {
-                // float.MinValue is the most negative float, so near-zero inputs compare against a
-                // negative bound and return false.
-                return diff < (epsilon * float.MinValue);
+                // Near zero the relative error means nothing: the difference is measured against
+                // epsilon times the smallest normal float.
+                return diff < (epsilon * MinNormal);
             }
             else
             {

@@ -19,7 +19,8 @@ namespace WeaponAttachments.Tests
             Assert.True(Utilits.nearlyEqual(100f, 101f, 0.01f));
             Assert.False(Utilits.nearlyEqual(100f, 110f, 0.01f));
             Assert.True(Utilits.nearlyEqual(0f, 0f, 0.01f));
-            // Beside zero the bound is epsilon * float.MinValue, which is negative: never near.
+            // Beside zero the bound is epsilon times the smallest normal float.
+            Assert.True(Utilits.nearlyEqual(0f, float.Epsilon, 0.01f));
             Assert.False(Utilits.nearlyEqual(0f, 1e-30f, 0.01f));
         }
     }
