@@ -117,7 +117,7 @@ namespace WeaponAttachments
         /// <summary>
         /// Which capture state 1 performs: 1 means run, 2 means stop, 0 means none pending.
         /// </summary>
-        private int tt = 0;
+        private int pendingCapture = 0;
         /// <summary>
         /// Camera point recorded while standing, the start of the run animation.
         /// </summary>
@@ -421,20 +421,20 @@ namespace WeaponAttachments
                     if (intcam == 0 && Game.Player.Character.IsSprinting)
                     {
                         intcam = 1;
-                        tt = 1;
+                        pendingCapture = 1;
                     }
                     // Only state 4 reacts to the player stopping. A stop during state 2 is not
                     // seen until that animation has finished.
                     if (intcam == 4 && !Game.Player.Character.IsRunning && !Game.Player.Character.IsSprinting)
                     {
                         intcam = 1;
-                        tt = 2;
+                        pendingCapture = 2;
                     }
                     // intcam is a state machine. State 0 rests and records "stop" while the player
-                    // is standing. Sprinting moves it to state 1 with tt = 1, which captures "run"
+                    // is standing. Sprinting moves it to state 1 with pendingCapture = 1, which captures "run"
                     // and goes to state 2. State 2 animates from stop to run, then goes to state
                     // 4. State 4 follows the player and refreshes "run" while sprinting. Stopping
-                    // moves it to state 1 with tt = 2, which captures "stop" and goes to state 3.
+                    // moves it to state 1 with pendingCapture = 2, which captures "stop" and goes to state 3.
                     // State 3 animates back from run to stop, then returns to state 0.
                     switch (intcam)
                     {
@@ -449,7 +449,7 @@ namespace WeaponAttachments
                             // Capture time for the coming animation. States 2 and 3 measure
                             // elapsed time from this value.
                             lerpTime = Environment.TickCount;
-                            if (tt == 1)
+                            if (pendingCapture == 1)
                             {
                                 run = GameplayCamera.GetOffsetPosition(new Vector3(gcposx, gcposy, gcposz));
                                 intcam = 2;
@@ -459,9 +459,9 @@ namespace WeaponAttachments
                                 stop = GameplayCamera.GetOffsetPosition(new Vector3(gcposx, gcposy, gcposz));
                                 intcam = 3;
                             }
-                            // Clearing tt means state 1 runs only after one of the two transition
+                            // Clearing pendingCapture means state 1 runs only after one of the two transition
                             // checks above has set it again.
-                            tt = 0;
+                            pendingCapture = 0;
                             break;
                         case 2: //Animation - Анимация
                             // The lerp factor is elapsed milliseconds / 10000 * 10, which is
