@@ -585,8 +585,8 @@ namespace WeaponAttachments
                     if (rrotorder < 0) { rrotorder = 0; }
                     // Maps index 0..5 to the six axis orders, so rrotorder 2 shows "YXZ". The
                     // clamp above keeps the index inside this list.
-                    string ss = rrotorder == 0 ? "XYZ" : rrotorder == 1 ? "XZY" : rrotorder == 2 ? "YXZ" : rrotorder == 3 ? "YZX" : rrotorder == 4 ? "ZXY" : "ZYX";
-                    rotorder.Title = ss;
+                    string orderName = rrotorder == 0 ? "XYZ" : rrotorder == 1 ? "XZY" : rrotorder == 2 ? "YXZ" : rrotorder == 3 ? "YZX" : rrotorder == 4 ? "ZXY" : "ZYX";
+                    rotorder.Title = orderName;
                     rotorder.SelectedItem = rrotorder;
                     // The rotation order steps once per press, not at the held-key pace. The
                     // return skips the remaining item checks for this frame.
@@ -692,8 +692,8 @@ namespace WeaponAttachments
             if (submenupart5.Visible)
             {
                 // Rotation items use rotkeysensitivity and the other items use keysensitivity.
-                int sp = submenupart5.SelectedItem == rotx || submenupart5.SelectedItem == roty || submenupart5.SelectedItem == rotz ? rotkeysensitivity : keysensitivity;
-                SmoothTransitionTimer(sp);
+                int sensitivity = submenupart5.SelectedItem == rotx || submenupart5.SelectedItem == roty || submenupart5.SelectedItem == rotz ? rotkeysensitivity : keysensitivity;
+                SmoothTransitionTimer(sensitivity);
             }
 
             if (submenupart6.Visible)
