@@ -431,11 +431,12 @@ namespace WeaponAttachments
                         pendingCapture = 2;
                     }
                     // intcam is a state machine. State 0 rests and records "stop" while the player
-                    // is standing. Sprinting moves it to state 1 with pendingCapture = 1, which captures "run"
-                    // and goes to state 2. State 2 animates from stop to run, then goes to state
-                    // 4. State 4 follows the player and refreshes "run" while sprinting. Stopping
-                    // moves it to state 1 with pendingCapture = 2, which captures "stop" and goes to state 3.
-                    // State 3 animates back from run to stop, then returns to state 0.
+                    // is standing. Sprinting moves it to state 1 with pendingCapture = 1, which
+                    // captures "run" and goes to state 2. State 2 animates from stop to run, then
+                    // goes to state 4. State 4 follows the player and refreshes "run" while
+                    // sprinting. Stopping moves it to state 1 with pendingCapture = 2, which captures
+                    // "stop" and goes to state 3. State 3 animates back from run to stop, then
+                    // returns to state 0.
                     switch (intcam)
                     {
                         case 0: //Setup - Установка
@@ -459,8 +460,8 @@ namespace WeaponAttachments
                                 stop = GameplayCamera.GetOffsetPosition(new Vector3(gcposx, gcposy, gcposz));
                                 intcam = 3;
                             }
-                            // Clearing pendingCapture means state 1 runs only after one of the two transition
-                            // checks above has set it again.
+                            // Clearing pendingCapture means state 1 runs only after one of the two
+                            // transition checks above has set it again.
                             pendingCapture = 0;
                             break;
                         case 2: //Animation - Анимация
